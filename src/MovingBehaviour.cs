@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Steers toward the player on the ground plane, never moving away along +z and never overshooting
+/// the target in one frame.
+/// </summary>
+public class MovingBehaviour : MonoBehaviour {
+	public Transform target;
+	
+	/// speed of the object in case if he wants to approximate it;
+	public float speed = 1.0f;
+		
+	private bool flag_collider = false;
+
+	/// Use this for initialization
+	void Start () {		
+		target = GameGlobals.instance.player.transform;
+	}
+
+	void Update () {
+		Vector3 plane = target.position - transform.position;
+		plane.y = 0;
+		
+		float distToTarge = plane.magnitude;
+		plane = plane.normalized;
+		
+		float frameSpeed = speed * Time.deltaTime;
+
+		// Clamping the step to the remaining distance stops the object jittering past the target.
+		if (frameSpeed > distToTarge)
+		{
+			frameSpeed = distToTarge;
+		}
+
+		// Forces forward motion along +z at least as large as the unit direction, so the step is
+		// never purely sideways.
+		if (plane.z < 1.0f) plane.z = 1.0f;
+		
+		transform.Translate(plane * frameSpeed);
+	}
+}

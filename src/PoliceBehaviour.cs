@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class PoliceBehaviour : MonoBehaviour {
+
+	public Transform target;
+
+	/// speed of the object in case if he wants to approximate it;
+	public float speed = 1.0f;
+		
+	private bool flag_collider = false;
+
+	/// Use this for initialization
+	void Start () {		
+		target = GameGlobals.instance.player.transform;
+	}
+
+	/// <summary>
+	/// Same pursuit as MovingBehaviour, but it runs only while the renderer is visible, so unseen
+	/// police stay put.
+	/// </summary>
+	void Update () {
+
+		if (renderer.isVisible) {
+		
+			Vector3 plane = target.position - transform.position;
+
+				plane.y = 0;
+				
+				float distToTarge = plane.magnitude;
+				plane = plane.normalized;
+				
+				float frameSpeed = speed * Time.deltaTime;
+
+				if (frameSpeed > distToTarge)
+				{
+					frameSpeed = distToTarge;
+				}
+
+				if (plane.z < 1.0f) plane.z = 1.0f;
+				
+				transform.Translate(plane * frameSpeed);
+		
+		}
+	}
+}
