@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public enum BoidState {LEFT, RIGHT, IN, OUT}
-
 /// <summary>
 /// Follower moved by a CharacterController, driven by follow, separation and edge correction
 /// forces.
