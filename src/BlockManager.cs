@@ -106,6 +106,7 @@ public class BlockManager : MonoBehaviour {
 	{
 		blocks = bs;
 		numberCreated = 0;
+		nextIsBoss = isBoss;
 		if(isBoss)
 		{
 			currentID =0;

@@ -115,7 +115,10 @@ public class CCBoid : MonoBehaviour {
 
 		// A boid is removed from the count only while its first child's YSorting is enabled.
 		if(transform.GetChild(0).GetComponent<YSorting>().enabled)
+		{
 			nfc.numberOfStuffs--;
+			GameGlobals.instance.scoreCount.removeFollower();
+		}
 		Destroy (gameObject);
 	}
 }

@@ -379,6 +379,7 @@ public class Controller : MonoBehaviour {
 		Instantiate(particula, o.transform.position + new Vector3(0,30,-1), o.transform.rotation);
 		// Die must exist on the object, since SendMessage here requires a receiver by default.
 		o.SendMessage("Die");
+		GameGlobals.instance.scoreCount.addViolence(1);
 	}
 	
 	/// <summary>

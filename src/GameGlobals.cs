@@ -8,6 +8,7 @@ public class GameGlobals : MonoBehaviour {
 
 	public GameObject player;
 	public NewFlockControllerCC boidManager;
+	public ScoreCount scoreCount;
 
 	public static GameGlobals instance;
 	void Awake () {

@@ -37,6 +37,7 @@ public class ItIsOver : MonoBehaviour {
 		topText.SetActive(true);
 		bottomText.SetActive(true);
 		backgroundStuff.SetActive(true);
+		GameGlobals.instance.scoreCount.SendMessage("gameOver");
 
 		// endType values without a case still show the texts but no picture.
 		switch(ed)

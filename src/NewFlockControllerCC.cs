@@ -90,6 +90,7 @@ public class NewFlockControllerCC : MonoBehaviour {
 		g.transform.parent = null;
 
 		numberOfStuffs += 1;
+		GameGlobals.instance.scoreCount.addFollower();
 	}
 
 	void OnDrawGizmos()

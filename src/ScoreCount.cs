@@ -49,8 +49,9 @@ public class ScoreCount : MonoBehaviour {
                 }
                 else
                 {
-                    // This runs every frame while the game is over.
+                    // The score is written once; the count then stops.
                     scoreDisplay.displayScore(followers, violence, totalTime);
+                    enabled = false;
                 }
             }
 	}

@@ -32,12 +32,11 @@ public ScoreCount scoreCount;
     /// </summary>
     public void displayScore(int followers, int violence, float time)
     {
-        rebelsText.text.Insert(8, followers.ToString());
-        violenceText.text.Insert(10, violence.ToString());
-        timeText.text.Insert(6, time.ToString());
+        rebelsText.text = rebelsText.text.Insert(8, followers.ToString());
+        violenceText.text = violenceText.text.Insert(10, violence.ToString());
+        timeText.text = timeText.text.Insert(6, time.ToString());
 
-        // Each call adds another 75 degrees about x. ScoreCount calls this every frame once the
-        // game is over.
+        // Each call adds another 75 degrees about x.
         rebelsText.transform.Rotate(new Vector3(75,0,0));
         violenceText.transform.Rotate(new Vector3(75,0,0));
         timeText.transform.Rotate(new Vector3(75,0,0));

@@ -21,9 +21,7 @@ public class TargetMovement : MonoBehaviour {
 				float posZ = Random.Range(initialPosition.z - bound.z, initialPosition.z+bound.z);
 
 
-				// The random value already lies around initialPosition and then gets added to it
-				// again. With x 5 and bound 2, x ends between 8 and 12.
-				nextMovementPoint = initialPosition + new Vector3(posX, posY, posZ);
+				nextMovementPoint = new Vector3(posX, posY, posZ);
 
 		}
 	
