@@ -20,7 +20,7 @@ public static class Scene {
 	}
 
 	/// <summary>
-	/// Runs frames with the keys held, pressed down in the first of them.
+	/// Runs frames with the keys and touches held, pressed down in the first of them.
 	/// </summary>
 	public static void Run (int frames, params KeyCode[] keys) {
 		for(int i = 0; i < frames; i++)

@@ -181,11 +181,11 @@ public class Controller : MonoBehaviour {
 			if(nfc.numberOfStuffs < numBarreiraLvl3)
 			{
 				Debug.Log ("Morri pro terceiro Boss " + nfc.numberOfStuffs + " " + kickNeeded.BarreiraLvl3);
-				col.gameObject.SendMessage("VoaLonge");
+				Die(endType.barrier);
 			}	
 			else
 			{
-				Chuta(col.gameObject);
+				col.gameObject.SendMessage("VoaLonge");
 			}
 
 		}

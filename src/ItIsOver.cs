@@ -94,8 +94,8 @@ public class ItIsOver : MonoBehaviour {
 	void Update () {
 		if(over_flag)
 		{
-			// Any touch, or the Y key, restarts by reloading the current scene.
-			if (Input.GetKeyDown (KeyCode.Y) || Input.touches.Length > 0)
+			// A new touch, or the Y key, restarts by reloading the current scene.
+			if (Input.GetKeyDown (KeyCode.Y) || (Input.touches.Length > 0 && Input.touches[0].phase == TouchPhase.Began))
 				Application.LoadLevel (Application.loadedLevelName);
 		}
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Steers toward the player on the ground plane, never moving away along +z and never overshooting
+/// Steers toward the player on the ground plane, never stepping back along -z and never overshooting
 /// the target in one frame.
 /// </summary>
 public class MovingBehaviour : MonoBehaviour {
@@ -32,9 +32,8 @@ public class MovingBehaviour : MonoBehaviour {
 			frameSpeed = distToTarge;
 		}
 
-		// Forces forward motion along +z at least as large as the unit direction, so the step is
-		// never purely sideways.
-		if (plane.z < 1.0f) plane.z = 1.0f;
+		// The step never goes back along -z.
+		if (plane.z < 0.0f) plane.z = 0.0f;
 		
 		transform.Translate(plane * frameSpeed);
 	}

@@ -26,6 +26,7 @@ public class NewFlockControllerCC : MonoBehaviour {
 
 		Debug.Log("Refreshando list");
 		
+		flockList.RemoveAll(b => b == null);
 		flockList.TrimExcess();
 	}
 	
@@ -57,6 +58,7 @@ public class NewFlockControllerCC : MonoBehaviour {
 
 		Vector3 center = Vector3.zero;
 		Vector3 vel = Vector3.zero;
+		int alive = 0;
 
 		foreach(CCBoid b in flockList)
 		{
@@ -65,10 +67,11 @@ public class NewFlockControllerCC : MonoBehaviour {
 			{
 				center += b.transform.localPosition;
 				vel += b.cc.velocity;
+				alive++;
 			}
 		}
 
-		flockCenter = center / flockList.Count;
+		flockCenter = center / alive;
 	}
 
 	public void AddBoid(GameObject g)

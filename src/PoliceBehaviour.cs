@@ -36,7 +36,7 @@ public class PoliceBehaviour : MonoBehaviour {
 					frameSpeed = distToTarge;
 				}
 
-				if (plane.z < 1.0f) plane.z = 1.0f;
+				if (plane.z < 0.0f) plane.z = 0.0f;
 				
 				transform.Translate(plane * frameSpeed);
 		

@@ -31,15 +31,15 @@ public class ScoreCount : MonoBehaviour {
 	void Update () {
             if(Over)
             {
-                // Ten or more road blocks slow the camera by 5 every 0.5 s. upTimer holds absolute
-                // game time, so the stop check compares Time.time + 0.5 to 3.
+                // Ten or more road blocks slow the camera by 5 every 0.5 s, and stop it 3 s after
+                // the game over.
                 if(roadBlock >= 10f)
                 {
                     if(Time.time > upTimer)
                     {
                         upTimer = Time.time + upAcceleration;
                         cameraController.speed -= 5f;
-                        if(upTimer >= 3f)
+                        if(upTimer >= timeEnd + 3f)
                         {
                             // Setting -1 sends the following frames to the score display branch.
                             roadBlock = -1f;

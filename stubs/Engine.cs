@@ -15,6 +15,7 @@ namespace UnityEngine {
 		internal static List<GameObject> toDestroy = new List<GameObject>();
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static string loadedLevel, pendingLevel;
+		internal static double clock;
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static Dictionary<string, Action> levels = new Dictionary<string, Action>();
 
@@ -57,7 +58,8 @@ namespace UnityEngine {
 
 		public static void Frame () {
 			Time.deltaTime = frameLength * Time.timeScale;
-			Time.time += Time.deltaTime;
+			clock += Time.deltaTime;
+			Time.time = (float)clock;
 
 			// What the Starts create is woken and started too, before any Update.
 			List<MonoBehaviour> fresh;
@@ -147,12 +149,16 @@ namespace UnityEngine {
 
 	public struct Touch {
 		public Vector2 position;
+		public TouchPhase phase;
 	}
+
+	public enum TouchPhase { Began, Stationary }
 
 	public enum KeyCode { A, D, R, T, Y }
 
 	/// <summary>
-	/// The host sets, for each frame, the keys held and whether they went down in it, and the touches.
+	/// The host sets, for each frame, the keys held and whether they went down in it, and the touches,
+	/// which begin with the keys.
 	/// </summary>
 	public static class Input {
 		public static Touch[] touches = new Touch[0];
@@ -161,6 +167,8 @@ namespace UnityEngine {
 		public static void Set (KeyCode[] keys, bool pressed) {
 			held = keys;
 			down = pressed ? keys : new KeyCode[0];
+			for(int i = 0; i < touches.Length; i++)
+				touches[i].phase = pressed ? TouchPhase.Began : TouchPhase.Stationary;
 		}
 
 		public static bool GetKey (KeyCode key) { return held.Contains(key); }

@@ -14,6 +14,7 @@ public class JobTests {
 
 	public JobTests () {
 		Time.timeScale = 1;
+		Engine.clock = 0;
 		Input.touches = new Touch[0];
 		Scene.Load();
 	}
@@ -199,6 +200,10 @@ public class JobTests {
 		Scene.Run(1);
 		foreach(Transform sprite in Nfc.flockList.Skip(3).Select(b => b.transform.GetChild(0)))
 			Assert.Equal(PGUtils.Remap(sprite.position.z - Player.transform.position.z, 0, 30, 20, 0), sprite.position.y, 3);
+		Time.timeScale = 0;
+		straggler.Die();
+		Scene.Run(2);
+		Assert.Equal(Nfc.flockList.Where(b => b != null).Average(b => b.transform.position.z), Nfc.flockCenter.z, 3);
 	}
 
 	[Theory]
@@ -268,8 +273,8 @@ public class JobTests {
 	[InlineData(1, 1, "knock")]
 	[InlineData(2, 1, "die")]
 	[InlineData(2, 2, "knock")]
-	[InlineData(3, 2, "knock")]
-	[InlineData(3, 3, "kick")]
+	[InlineData(3, 2, "die")]
+	[InlineData(3, 3, "knock")]
 	public void Boss_barriers_fall_to_a_crowd_of_numBarreiraLvl (int boss, int crowd, string outcome) {
 		Scene.Run(1);
 		Gm.bm.SetBlockSet(Gm.levels[boss].blocks, true);
@@ -282,7 +287,7 @@ public class JobTests {
 		Enter(barrier);
 		Assert.Equal(outcome == "die", Gm.gameOver.barreira.activeSelf);
 		Assert.All(barrier.Cast<Transform>(), piece => Assert.Equal(outcome == "knock", piece.rigidbody.angularVelocity.y == 150));
-		Assert.Equal(outcome == "kick" ? 1 : 0, Score.violence);
+		Assert.Equal(0, Score.violence);
 	}
 
 	[Theory]
@@ -308,10 +313,12 @@ public class JobTests {
 		Scene.Run(1);
 		Controller.enabled = false;
 		Transform chaser = GameObject.Find("Chaser").transform, police = GameObject.Find("PoliceChaser").transform;
-		Vector3 c = chaser.position, p = police.position;
+		Vector3 c = chaser.position, p = police.position, toPlayer = Player.transform.position - c;
+		toPlayer.y = 0;
 		police.renderer.enabled = false;
 		Scene.Run(1);
-		Assert.Equal(c.z + chaser.GetComponent<MovingBehaviour>().speed * Time.deltaTime, chaser.position.z, 4);
+		Assert.Equal(c.x + toPlayer.normalized.x * chaser.GetComponent<MovingBehaviour>().speed * Time.deltaTime, chaser.position.x, 4);
+		Assert.Equal(c.z + toPlayer.normalized.z * chaser.GetComponent<MovingBehaviour>().speed * Time.deltaTime, chaser.position.z, 4);
 		Assert.Equal(p, police.position);
 		police.renderer.enabled = true;
 		Scene.Run(1);
@@ -319,6 +326,14 @@ public class JobTests {
 		chaser.position = Player.transform.position + new Vector3(0, 0, -0.05f);
 		Scene.Run(1);
 		Assert.Equal(Player.transform.position.z, chaser.position.z, 4);
+		chaser.position = Player.transform.position + new Vector3(-0.05f, 0, 0);
+		police.position = Player.transform.position + new Vector3(0.05f, 0, 0);
+		Scene.Run(1);
+		foreach(Transform t in new[] { chaser, police })
+		{
+			Assert.Equal(Player.transform.position.x, t.position.x, 4);
+			Assert.Equal(Player.transform.position.z, t.position.z, 4);
+		}
 	}
 
 	[Fact]
@@ -377,6 +392,7 @@ public class JobTests {
 	[InlineData(0)]
 	[InlineData(10)]
 	public void Game_over_writes_rebels_violence_and_time_once (int roadBlocks) {
+		Scene.Run(90);
 		Scene.Run(1, KeyCode.Y);
 		Enter(InBlocks("PeopleHolder"));
 		Enter(InBlocks("Cone"));
@@ -384,6 +400,9 @@ public class JobTests {
 		for(int i = 0; i < roadBlocks; i++)
 			Score.addRoadBlock();
 		Enter(InBlocks("Doge"));
+		Controller.enabled = false;
+		Scene.Run(1);
+		Assert.Equal(roadBlocks, Score.roadBlock);
 		RunUntil(() => !Score.enabled);
 		Assert.Equal(0, Cam.speed);
 		Assert.Equal(roadBlocks >= 10 ? -1 : roadBlocks, Score.roadBlock);
