@@ -21,15 +21,15 @@ public class MovingBehaviour : MonoBehaviour {
 		Vector3 plane = target.position - transform.position;
 		plane.y = 0;
 		
-		float distToTarge = plane.magnitude;
+		float distToTarget = plane.magnitude;
 		plane = plane.normalized;
 		
 		float frameSpeed = speed * Time.deltaTime;
 
 		// Clamping the step to the remaining distance stops the object jittering past the target.
-		if (frameSpeed > distToTarge)
+		if (frameSpeed > distToTarget)
 		{
-			frameSpeed = distToTarge;
+			frameSpeed = distToTarget;
 		}
 
 		// The step never goes back along -z.

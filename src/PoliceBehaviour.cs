@@ -26,14 +26,14 @@ public class PoliceBehaviour : MonoBehaviour {
 
 				plane.y = 0;
 				
-				float distToTarge = plane.magnitude;
+				float distToTarget = plane.magnitude;
 				plane = plane.normalized;
 				
 				float frameSpeed = speed * Time.deltaTime;
 
-				if (frameSpeed > distToTarge)
+				if (frameSpeed > distToTarget)
 				{
-					frameSpeed = distToTarge;
+					frameSpeed = distToTarget;
 				}
 
 				if (plane.z < 0.0f) plane.z = 0.0f;
