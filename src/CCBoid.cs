@@ -27,8 +27,7 @@ public class CCBoid : MonoBehaviour {
 	
 	void Update() 
 	{	
-		Vector3 moveDirection = Vector3.zero;
-		moveDirection = Steer ();
+		Vector3 moveDirection = Steer ();
 		directionDebug = moveDirection;
 		moveDirection.y = 0;
 		// Vertical motion is dropped, and depth and sideways motion are scaled separately by the

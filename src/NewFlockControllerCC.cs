@@ -57,7 +57,6 @@ public class NewFlockControllerCC : MonoBehaviour {
 		targetPositionTuned = target.transform.localPosition + targetTuning;
 
 		Vector3 center = Vector3.zero;
-		Vector3 vel = Vector3.zero;
 		int alive = 0;
 
 		foreach(CCBoid b in flockList)
@@ -66,7 +65,6 @@ public class NewFlockControllerCC : MonoBehaviour {
 			if(b != null)
 			{
 				center += b.transform.localPosition;
-				vel += b.cc.velocity;
 				alive++;
 			}
 		}

@@ -33,11 +33,8 @@ namespace UnityEngine {
 	}
 
 	public class CharacterController : Collider {
-		public Vector3 velocity;
-
 		public void Move (Vector3 motion) {
 			transform.position += motion;
-			velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
 		}
 	}
 
