@@ -8,11 +8,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of the game, each run through the example's scene: load it, give input, run frames, read.
+/// What the game does, each part run through the example's scene: load it, give input, run frames, read.
 /// </summary>
-public class JobTests {
+public class GameTests {
 
-	public JobTests () {
+	public GameTests () {
 		Time.timeScale = 1;
 		Engine.clock = 0;
 		Input.touches = new Touch[0];
